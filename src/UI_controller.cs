@@ -66,8 +66,8 @@ public class UI_controller : MonoBehaviour
 
     void Update()
     {
-        // is_chatmode is set in open_chatSpace. A click is only recorded here and is read
-        // elsewhere.
+        // is_chatmode is set in open_chatSpace and cleared in close_chat. A click is only recorded
+        // here and is read elsewhere.
         if (GameManager.instance.is_chatmode && Input.GetMouseButtonDown(0))//一文ずつ進める＋オプション表示
         {
             next_text_flag = true;
@@ -179,6 +179,7 @@ public class UI_controller : MonoBehaviour
     {//会話テキスト終了後
         text.text = "";
         chatSpace.SetActive(false);
+        GameManager.instance.is_chatmode = false;
         enable_map();
     }
 
