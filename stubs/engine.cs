@@ -42,10 +42,8 @@ namespace UnityEngine
 
         public static void new_game(string first_scene)
         {
-            foreach (var root in objects.Where(o => o.transform.parent == null).ToList())
-            {
-                remove(root);
-            }
+            SynchronizationContext.SetSynchronizationContext(context);
+            remove_roots(false);
             to_destroy.Clear();
             coroutines.Clear();
             waits.Clear();
@@ -101,10 +99,7 @@ namespace UnityEngine
             to_destroy.Clear();
             if (next_scene != null)
             {
-                foreach (var root in objects.Where(o => o.transform.parent == null && !o.kept).ToList())
-                {
-                    remove(root);
-                }
+                remove_roots(true);
                 string name = next_scene;
                 next_scene = null;
                 build(name);
@@ -115,7 +110,6 @@ namespace UnityEngine
 
         static void build(string name)
         {
-            SynchronizationContext.SetSynchronizationContext(context);
             scene_name = name;
             int first = objects.Count;
             building = true;
@@ -141,6 +135,12 @@ namespace UnityEngine
             {
                 foreach (Transform child in obj.transform) wake(child.gameObject, true);
             }
+        }
+
+        // Every root object, but for those kept by DontDestroyOnLoad where a scene load asks for it.
+        static void remove_roots(bool spare_kept)
+        {
+            foreach (var root in objects.Where(o => o.transform.parent == null && !(spare_kept && o.kept)).ToList()) remove(root);
         }
 
         static void remove(GameObject obj)
