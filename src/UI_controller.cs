@@ -35,6 +35,7 @@ public class UI_controller : MonoBehaviour
     public GameObject Dead_timer;
 
     public GameObject log;
+    private Coroutine log_clear;//ログを消す待機
 
     public bool next_text_flag = false;//テキスト進行判定
     float time;//経過時間
@@ -241,8 +242,9 @@ public class UI_controller : MonoBehaviour
     {
         //画面にログを映し、そのうえで消す
         log_text.text = msg;
-        // Each call starts its own 5 second clear, so an earlier timer can blank a newer message.
-        StartCoroutine(log_showing_time());
+        // A newer message stops the earlier clear, so each message stays for its own 5 seconds.
+        if (log_clear != null) StopCoroutine(log_clear);
+        log_clear = StartCoroutine(log_showing_time());
     }
 
     IEnumerator log_showing_time()

@@ -103,7 +103,8 @@ namespace UnityEngine
         internal bool awoken, started;
 
         // Runs to the first yield at once; the rest runs on the frame loop.
-        public void StartCoroutine(IEnumerator routine) => engine.start_coroutine(this, routine);
+        public Coroutine StartCoroutine(IEnumerator routine) => engine.start_coroutine(this, routine);
+        public void StopCoroutine(Coroutine routine) => engine.coroutines.Remove(routine);
         public void StopAllCoroutines() => engine.coroutines.RemoveAll(c => c.owner == this);
     }
 
@@ -187,6 +188,13 @@ namespace UnityEngine
         static readonly System.Random generator = new System.Random();
         // max is exclusive.
         public static int Range(int min, int max) => generator.Next(min, max);
+    }
+
+    public class Coroutine
+    {
+        internal MonoBehaviour owner;
+        internal IEnumerator routine;
+        internal int resume_frame;
     }
 
     public class WaitForSeconds

@@ -20,19 +20,13 @@ namespace UnityEngine
         public static string scene_name;
         internal static string next_scene;
         internal static readonly List<GameObject> to_destroy = new List<GameObject>();
-        internal static readonly List<coroutine> coroutines = new List<coroutine>();
+        internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
         static readonly List<(Func<bool> condition, Action next)> waits = new List<(Func<bool>, Action)>();
         static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
         static readonly console_context context = new console_context();
         static bool building;
         static int frame;
 
-        internal class coroutine
-        {
-            public MonoBehaviour owner;
-            public IEnumerator routine;
-            public int resume_frame;
-        }
 
         // Exceptions that an async void method throws after an await are posted here and printed.
         class console_context : SynchronizationContext
@@ -163,14 +157,15 @@ namespace UnityEngine
             return copy;
         }
 
-        internal static void start_coroutine(MonoBehaviour owner, IEnumerator routine)
+        internal static Coroutine start_coroutine(MonoBehaviour owner, IEnumerator routine)
         {
-            var c = new coroutine { owner = owner, routine = routine };
+            var c = new Coroutine { owner = owner, routine = routine };
             coroutines.Add(c);
             step(c);
+            return c;
         }
 
-        static void step(coroutine c)
+        static void step(Coroutine c)
         {
             if (!c.routine.MoveNext())
             {
