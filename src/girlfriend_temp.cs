@@ -66,8 +66,8 @@ public class girlfriend_temp : MonoBehaviour
             gameObject.SetActive(false);
         }
         // now_id is written by girlfriend_class.talk as the dialogue moves on, so this fires when
-        // the second asset (data_id 1) has reached node 1.
-        if(talk_Datas[data_id].now_id == 1 && data_id == 1){
+        // the second asset has reached node 1. data_id has already moved past the playing asset.
+        if(data_id >= 1 && talk_Datas[1].now_id == 1){
             gameObject.transform.position = second_pos;
         }
     }

@@ -3,8 +3,10 @@
  * commands, reading what show and the log print.
  */
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -128,6 +130,13 @@ public class jobs
         Assert.DoesNotContain("map: girl_A", run("touch girl_A", "click", "show"));
         Assert.Contains("map: girl_A", run("click", "press camera move_library_map", "show"));
         Assert.Contains("あ、また会ったね", run("touch girl_A"));
+
+        // With a third talk she still moves at the second talk's node 1.
+        host.start();
+        run(on_map1);
+        var talks = new List<Talks_scriptableObject> { Resources.Load<Talks_scriptableObject>("girl_A_1"), Resources.Load<Talks_scriptableObject>("girl_A_2"), Resources.Load<Talks_scriptableObject>("girl_A_1") };
+        typeof(girlfriend_temp).GetField("talk_Datas", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(engine.objects.Single(o => o.name == "girl_A").GetComponent<girlfriend_temp>(), talks);
+        Assert.DoesNotContain("map: girl_A", run("touch girl_A", "click", "click", "touch girl_A", "click", "show"));
     }
 
     [Fact]
