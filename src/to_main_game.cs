@@ -1,6 +1,6 @@
 /*
- * Leaves the title screen. A left click plays a sound and loads main_map, and typing the digits in
- * targetSequence also loads main_map.
+ * Leaves the title screen. A left click plays a sound and loads main_map a second later, and typing
+ * the digits in targetSequence also loads main_map.
  */
 using System.Collections;
 using System.Collections.Generic;
@@ -21,8 +21,7 @@ public class to_main_game : MonoBehaviour
         if (Input.GetMouseButtonDown(0))
         {
             audioSource.PlayOneShot(sound1);
-            WaitForOneSecond();
-            SceneManager.LoadScene("main_map");
+            StartCoroutine(WaitForOneSecond());
         }
 
         string inputRaw = Input.inputString;
@@ -50,6 +49,7 @@ public class to_main_game : MonoBehaviour
     IEnumerator WaitForOneSecond()
     {
         yield return new WaitForSeconds(1f); // 1秒待機
+        SceneManager.LoadScene("main_map");
     }
 
   

@@ -16,7 +16,7 @@ using Xunit;
 public class jobs
 {
     // Past the title and the prologue, with the chat closed.
-    static readonly string[] in_game = { "click", "click", "click", "click" };
+    static readonly string[] in_game = { "click", "wait 1", "click", "click", "click" };
     static readonly string[] on_map1 = in_game.Append("press camera move_map1").ToArray();
     static readonly string[] win_tundere = on_map1.Concat(new[] {
         "touch flower_shop", "touch こりぽ子", "touch こりぽ子", "touch close",
@@ -40,9 +40,11 @@ public class jobs
     [Fact]
     public void a_click_on_the_title_plays_the_clip_and_loads_main_map()
     {
+        // The title stays a second, so the clip is not cut off.
         var output = run("click", "show");
         Assert.Contains("♪ start", output);
-        Assert.Contains("[main_map]", output);
+        Assert.Contains("[title]", output);
+        Assert.Contains("[main_map]", run("wait 1", "show"));
     }
 
     [Fact]
@@ -63,7 +65,7 @@ public class jobs
     [Fact]
     public void the_prologue_types_each_line_and_its_last_click_gives_the_map_back()
     {
-        var output = run("click", "wait 0.2", "show");
+        var output = run("click", "wait 1", "wait 0.2", "show");
         Assert.Contains("TextBox: よくぞ", output);
         Assert.DoesNotContain("TextBox: よくぞ来た。わしは恋の神じゃ", output);
         Assert.Contains("TextBox: よくぞ来た。わしは恋の神じゃ", run("wait 2", "show"));
@@ -226,7 +228,7 @@ public class jobs
         run(in_game);
         run("wait 180");
         Assert.Contains("[title]", run("press title_button to_title", "show"));
-        var output = run("click", "wait 0.5", "show");
+        var output = run("click", "wait 1", "wait 0.5", "show");
         Assert.Contains("[main_map]", output);
         Assert.Contains("chat_name: 神", output);
         Assert.Contains("Dead_timer: 2:59", output);
