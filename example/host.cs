@@ -81,8 +81,7 @@ public static class host
     }
 
     // A UI button whose onClick calls method on a component of the object: the click's first frame
-    // runs the scripts' Update, then the call, so that the title's own click and to_game load
-    // main_map together at the end of that frame.
+    // runs the scripts' Update, then the call.
     static void press(string name, string method)
     {
         var target = hierarchy().FirstOrDefault(o => o.name == name && o.activeInHierarchy);

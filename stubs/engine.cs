@@ -27,7 +27,6 @@ namespace UnityEngine
         static bool building;
         static int frame;
 
-
         // Exceptions that an async void method throws after an await are posted here and printed.
         class console_context : SynchronizationContext
         {
