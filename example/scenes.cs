@@ -162,7 +162,7 @@ public static class scenes
     }
 
     // A private [SerializeField] field, set as Unity's serializer would.
-    static void set(object target, string field, object value)
+    public static void set(object target, string field, object value)
     {
         target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(target, value);
     }

@@ -6,7 +6,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -137,7 +136,7 @@ public class jobs
         host.start();
         run(on_map1);
         var talks = new List<Talks_scriptableObject> { Resources.Load<Talks_scriptableObject>("girl_A_1"), Resources.Load<Talks_scriptableObject>("girl_A_2"), Resources.Load<Talks_scriptableObject>("girl_A_1") };
-        typeof(girlfriend_temp).GetField("talk_Datas", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(engine.objects.Single(o => o.name == "girl_A").GetComponent<girlfriend_temp>(), talks);
+        scenes.set(engine.objects.Single(o => o.name == "girl_A").GetComponent<girlfriend_temp>(), "talk_Datas", talks);
         Assert.DoesNotContain("map: girl_A", run("touch girl_A", "click", "click", "touch girl_A", "click", "show"));
     }
 
