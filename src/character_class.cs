@@ -62,7 +62,7 @@ public class girlfriend_class : character{
 
             
             // Records the reached node on the asset itself, where girlfriend_temp watches it.
-            talks.now_id = (int)talks.talks[id].next_id;
+            talks.now_id = talks.talks[id].next_id;
             UI_controller.instance.next_text_flag = false;
             talk(talks, talks.now_id);
         }else if(talks.talks[id].finish_talk)
@@ -84,7 +84,7 @@ public class girlfriend_class : character{
             // Option buttons release this wait by setting option_ans to a nonzero target id.
             await UniTask.WaitUntil(() => option_ans != 0);
             UI_controller.instance.close_option();
-            talks.now_id = (int)option_ans;
+            talks.now_id = option_ans;
             talk(talks, option_ans);
             option_ans = 0;
         }
