@@ -15,33 +15,33 @@ public class God_prologue : MonoBehaviour
     [SerializeField]
     public Talks_scriptableObject talk_Data;
     
-    public girlfriend_class temp = new girlfriend_class();
+    public girlfriend_class girl = new girlfriend_class();
 
     // Start is called before the first frame update
     
     void Start()
     {
-        temp.Talk_Data = talk_Data;
-        temp.normal_img = talk_Data.normal_img;
-        temp.laugh_img = talk_Data.laugh_img;
-        temp.icon_img = talk_Data.icon;
-        temp.chara_name = "神";
+        girl.Talk_Data = talk_Data;
+        girl.normal_img = talk_Data.normal_img;
+        girl.laugh_img = talk_Data.laugh_img;
+        girl.icon_img = talk_Data.icon;
+        girl.chara_name = "神";
     }
 
     public void OnTouched()
     {
-        GameManager.instance.now_girl = temp;
-        UI_controller.instance.open_chatSpace(temp);
+        GameManager.instance.now_girl = girl;
+        UI_controller.instance.open_chatSpace(girl);
         talk_start();
     }
 
     public void talk_start(){
         // Each touch replays from the first node.
-        temp.talk(talk_Data, 0);
+        girl.talk(talk_Data, 0);
     }
 
     private void Update(){
-        if(temp.proposed){
+        if(girl.proposed){
             gameObject.SetActive(false);
         }
 

@@ -20,31 +20,31 @@ public class girlfriend_temp : MonoBehaviour
     public Vector2 first_pos;
     public Vector2 second_pos;
     
-    public girlfriend_class temp = new girlfriend_class();
+    public girlfriend_class girl = new girlfriend_class();
 
     private int data_id = 0;
     // Start is called before the first frame update
     
     void Start()
     {
-        // Every pass writes the same fields of temp, so after the loop the last asset in
+        // Every pass writes the same fields of girl, so after the loop the last asset in
         // talk_Datas supplies Talk_Data and the sprites, while now_id is reset on every asset.
         foreach (Talks_scriptableObject talk_Data in talk_Datas)
         {
             talk_Data.now_id = 0;
-            temp.Talk_Data = talk_Data;
-            temp.normal_img = talk_Data.normal_img;
-            temp.laugh_img = talk_Data.laugh_img;
-            temp.icon_img = talk_Data.icon;
-            temp.chara_name = "A";
+            girl.Talk_Data = talk_Data;
+            girl.normal_img = talk_Data.normal_img;
+            girl.laugh_img = talk_Data.laugh_img;
+            girl.icon_img = talk_Data.icon;
+            girl.chara_name = "A";
         }
         gameObject.transform.position = first_pos;
     }
 
     public void OnTouched()
     {
-        GameManager.instance.now_girl = temp;
-        UI_controller.instance.open_chatSpace(temp);
+        GameManager.instance.now_girl = girl;
+        UI_controller.instance.open_chatSpace(girl);
         talk_start();
     }
 
@@ -53,7 +53,7 @@ public class girlfriend_temp : MonoBehaviour
     /// successive touches play assets 0, 1, 2, 2, 2.
     /// </summary>
     public void talk_start(){
-        temp.talk(talk_Datas[data_id], 0);
+        girl.talk(talk_Datas[data_id], 0);
         data_id++;
         
         if(data_id == talk_Datas.Count)
@@ -62,7 +62,7 @@ public class girlfriend_temp : MonoBehaviour
         }
     }
     private void Update(){
-        if(temp.proposed){
+        if(girl.proposed){
             gameObject.SetActive(false);
         }
         // now_id is written by girlfriend_class.talk as the dialogue moves on, so this fires when

@@ -14,30 +14,30 @@ public class tundere_script : MonoBehaviour
 {
     [SerializeField]
     public Talks_scriptableObject talk_Data;
-    public girlfriend_class tem = new girlfriend_class();
+    public girlfriend_class girl = new girlfriend_class();
     void Start()
     {
-        tem.Talk_Data = talk_Data;
-        tem.normal_img = talk_Data.normal_img;
-        tem.laugh_img = talk_Data.laugh_img;
-        tem.icon_img = talk_Data.icon;
-        tem.chara_name = "ツンデレ";
+        girl.Talk_Data = talk_Data;
+        girl.normal_img = talk_Data.normal_img;
+        girl.laugh_img = talk_Data.laugh_img;
+        girl.icon_img = talk_Data.icon;
+        girl.chara_name = "ツンデレ";
     }
 
     public void OnTouched()
     {
-        GameManager.instance.now_girl = tem;
-        UI_controller.instance.open_chatSpace(tem);
+        GameManager.instance.now_girl = girl;
+        UI_controller.instance.open_chatSpace(girl);
         talk_start();
     }
 
     public void talk_start(){
         // Always starts at node 0 of the asset.
-        tem.talk(talk_Data, 0);
+        girl.talk(talk_Data, 0);
     }
 
     private void Update(){
-        if(tem.proposed){
+        if(girl.proposed){
             gameObject.SetActive(false);
         }
     }
