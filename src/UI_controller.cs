@@ -41,7 +41,7 @@ public class UI_controller : MonoBehaviour
     float time;//経過時間
 
     Physics2DRaycaster Physics2DRaycaster;
-    bool flag = false;
+    bool gameover_flag = false;
     LayerMask mask;
 
     void Awake()
@@ -87,9 +87,9 @@ public class UI_controller : MonoBehaviour
             timer_text.text = (remaining / 60 / 60).ToString() + ":" + (remaining / 60 % 60).ToString();
             // The flag makes GameOver fire only once, even though the remaining time stays at or
             // below zero on every later step.
-            if (GameManager.instance.dead_time - time <= 0f && !flag)
+            if (GameManager.instance.dead_time - time <= 0f && !gameover_flag)
             {
-                flag = true;
+                gameover_flag = true;
                 GameManager.instance.GameOver();
             }
         }
