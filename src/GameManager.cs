@@ -46,9 +46,9 @@ public class GameManager : MonoBehaviour
 
     void prologe(){
         // A fresh girlfriend_class with no sprites serves as the speaker for the prologue asset.
-        girlfriend_class tmp = new girlfriend_class();
-        UI_controller.instance.open_chatSpace(tmp);
-        tmp.talk(prologe_data, 0);
+        girlfriend_class speaker = new girlfriend_class();
+        UI_controller.instance.open_chatSpace(speaker);
+        speaker.talk(prologe_data, 0);
     }
 
     void Update()

@@ -15,11 +15,11 @@ public class Result_controller : MonoBehaviour
     {
         Debug.Log(GameManager.instance.player.girlfriends.Count);
         foreach(var girl in GameManager.instance.player.girlfriends){
-            var tmp = Instantiate(girl_icon_pre);
-            tmp.GetComponent<Image>().sprite = girl.icon_img;
-            tmp.transform.SetParent(girls_panel.transform);
+            var icon = Instantiate(girl_icon_pre);
+            icon.GetComponent<Image>().sprite = girl.icon_img;
+            icon.transform.SetParent(girls_panel.transform);
             // Set after parenting, so each icon ends at half its scale under the panel.
-            tmp.transform.localScale = new Vector3(0.5f, 0.5f, 0.5f);
+            icon.transform.localScale = new Vector3(0.5f, 0.5f, 0.5f);
         }
     }
 

@@ -18,10 +18,10 @@ public class close_button : MonoBehaviour
         if(GameManager.instance.is_buymode){
             // FindGameObjectsWithTag returns only active objects, so only the open shop panels are
             // hidden, and enable_map runs once for each one.
-            var tmps = GameObject.FindGameObjectsWithTag("shop");
-            foreach(var tmp in tmps){
-                if(tmp.gameObject != gameObject.gameObject){
-                    tmp.gameObject.SetActive(false);
+            var shops = GameObject.FindGameObjectsWithTag("shop");
+            foreach(var shop in shops){
+                if(shop.gameObject != gameObject.gameObject){
+                    shop.gameObject.SetActive(false);
                     UI_controller.instance.enable_map();
                 }
             }

@@ -27,9 +27,9 @@ public class player_class
     // 残りアイテムを表示
     public void view_item(){
         string item_lists = "";
-        foreach( var item_list in items){
+        foreach( var item in items){
             // Names are joined with no separator, for the debug log only.
-            item_lists += item_list.name;
+            item_lists += item.name;
         }
 
         Debug.Log("残りアイテム　" + item_lists);
